@@ -185,6 +185,85 @@ public static class Host
         return step;
     }
 
+    static GameObject Trigger(string name, float x, string tag = "Untagged")
+    {
+        var o = Obj(name, x: x, tag: tag);
+        Add<Collider2D>(o).isTrigger = true;
+        return o;
+    }
+
+    static GameObject Body(GameObject o, bool trigger = false)
+    {
+        Add<Rigidbody2D>(o);
+        Add<Collider2D>(o).isTrigger = trigger;
+        return o;
+    }
+
+    static GameObject Shot<T>(string name, params (string field, object value)[] fields) where T : Component, new()
+    {
+        var o = Body(Engine.Prefab(name), true);
+        o.tag = name;
+        Add<T>(o, fields);
+        return o;
+    }
+
+    // Level1..Level3 differ in QuestionController.level and the win tag.
+    static void Level(int level)
+    {
+        var player = Body(Obj("Player", tag: "Player"));
+        player.GetComponent<Collider2D>().size = new Vector2(1, 2);
+        var anim = Add<Animator>(player);
+        var arm = Obj("Arm", player, 0, 0.5f);
+        Add<ArmRotation>(arm);
+        var pc = Add<PlayerController>(player, ("rb", player.GetComponent<Rigidbody2D>()), ("anim", anim), ("foot", Obj("Foot", player, 0, -1).transform),
+            ("mask", new LayerMask { value = 1 << 8 }), ("arm", arm.transform));
+        Add<Player>(player, ("pc", pc), ("anim", anim), ("beingDamageCD", 0.5f),
+            ("mushroomPrefabs", Shot<Mushroom>("MushroomShot", ("speed", 600f))), ("firePoint", Obj("FirePoint", player, 1).transform),
+            ("bananaPrefabs", Shot<Banana>("BananaShot")), ("bananaFirePoint", Obj("BananaFirePoint", arm, 1).transform),
+            ("rockPrefabs", Shot<Rock>("RockShot", ("speed", 600f))), ("rockPoint", Obj("RockPoint", player, 1).transform));
+        var camera = Obj("Main Camera", tag: "MainCamera");
+        Add<Camera>(camera);
+        Add<CameraFollower>(camera, ("offset", new Vector3(0, 0, -10)));
+        var ground = Obj("Ground", y: -1.5f);
+        ground.layer = 8;
+        Add<Collider2D>(ground).size = new Vector2(300, 1);
+        Add<UIController>(Obj("UIController"), ("Shield", Txt("Shield")), ("Mushroom", Txt("Mushroom")), ("Banana", Txt("Banana")),
+            ("Rock", Txt("Rock")), ("Coin", Txt("Coin")));
+
+        var paused = new List<GameObject> { player };
+        for (int i = 1; i <= 8; i++)
+        {
+            paused.Add(Trigger("Star" + i, 10 * i));
+            Add<Star>(paused[i]);
+        }
+        foreach (var (item, tag) in new[] { ("MushroomItem", "Mushroom"), ("BananaItem", "Banana"), ("RockItem", "Rock"), ("Elixir", "Elixir") })
+            paused.Add(Trigger(item, 5, tag));
+        paused.Add(Body(Obj("Goomba", x: 20, tag: "Enemy")));
+        Add<Goomba>(paused[^1]);
+        paused.Add(Body(Obj("Titan", x: 40, tag: "Enemy")));
+        Add<Titan>(paused[^1]);
+        Trigger("TurnFlag", 30, "turnFlag");
+        paused.Add(Body(Obj("Tantan", x: 10, tag: "Tantan")));
+        Add<Tantan>(paused[^1], ("bananaPrefabs", Shot<BananaTantan>("BananaTantan")), ("firepoint", Obj("TantanFirePoint", paused[^1]).transform));
+        Trigger("Win", 90, "Win" + level);
+
+        var plank = Panel("QuestionPlank");
+        var home = Obj("Home");
+        Add<GoBack>(home, ("areYouSure", Panel("AreYouSure")));
+        Add<GameMaster>(Obj("GameMaster"), ("QuestionPlank", plank), ("GameOverHandling", Panel("GameOver")),
+            ("missionCompleteHandling", Panel("MissionComplete")), ("whatToDisable", paused), ("number", Txt("Stars")), ("home", home));
+        Add<Explanation>(Obj("Explanation"), ("Panel", Panels("ExplanationIdn1", "ExplanationIdn2")), ("PanelEng", Panels("Explanation1", "Explanation2")));
+        var materi = Panel("MateriPanel");
+        Materi(materi);
+        Add<QuestionController>(Obj("QuestionController"), ("question", Add<Image>(Obj("Question", plank))), ("timeLimit", Txt("TimeLimit", plank)),
+            ("WrongAnswer", Panel("WrongAnswer")), ("Excellent", Panel("Excellent")), ("FalseThreeTimes", Panel("FalseThreeTimes")), ("materi", materi),
+            ("QuestionIndonesia", Questions("Soal")), ("QuestionEnglish", Questions("Question")), ("level", level));
+    }
+
+    // Five questions a language; their answers are A, B, C, D, E in that order.
+    static List<Question> Questions(string name) =>
+        Enumerable.Range(1, 5).Select(i => new Question { imageQuestion = new Sprite(name + i), answer = "ABCDE"[i - 1].ToString() }).ToList();
+
     static void Build(Scene scene, LoadSceneMode mode)
     {
         switch (scene.name)
@@ -224,6 +303,11 @@ public static class Host
                 Materi(materi);
                 Add<StageButtonManager>(Obj("StageButtonManager"), ("playAndLearnIdn", Panel("PlayAndLearnIdn")), ("playAndLearnEng", Panel("PlayAndLearnEng")),
                     ("Materi", materi), ("LockedLv2", Obj("LockedLv2")), ("LockedLv3", Obj("LockedLv3")), ("instance", Loader()));
+                break;
+            case "Level1":
+            case "Level2":
+            case "Level3":
+                Level(scene.name[^1] - '0');
                 break;
             case "End":
                 Add<Score>(Obj("Score"), ("scoreText", Txt("ScoreText")), ("predicate", Txt("Predicate")));

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -35,6 +37,23 @@ public abstract class GameTest
         int from = output.ToString().Length;
         Host.Run(new StringReader(commands));
         return output.ToString()[from..];
+    }
+
+    // Starts a level past its explanation, with the player's first input cooldown run out.
+    protected static string Level(string commands, int level = 1) =>
+        Play("wait 0.1\nsend Explanation next\nsend Explanation next\nwait 0.6\n" + commands, "Level" + level);
+
+    // Presses the button of the right, or a wrong, answer to the question shown (answers are A..E in order).
+    protected static string Answer(bool right)
+    {
+        int n = int.Parse(Regex.Match(Do("look"), @"Question sprite=\D+(\d)").Groups[1].Value);
+        return Do("send QuestionController Button" + "ABCDE"[right ? n - 1 : n % 5] + "\nwait 0.1\nlook");
+    }
+
+    protected static (float x, float y) Pos(string look, string name)
+    {
+        var m = Regex.Match(look, Regex.Escape(name) + @" pos=\(([-\d.]+), ([-\d.]+)\)");
+        return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
     }
 
     // What each `look` printed, starting with the scene's name.

@@ -20,17 +20,15 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is true;
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
     }
 
-    // Moves by its velocity each physics step; no gravity.
+    // Moves by its velocity each physics step; mass 1, no gravity.
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
 
-        public void AddForce(Vector2 force) => velocity = new Vector2(velocity.x + force.x * Time.deltaTime / mass, velocity.y + force.y * Time.deltaTime / mass);
+        public void AddForce(Vector2 force) => velocity = new Vector2(velocity.x + force.x * Time.deltaTime, velocity.y + force.y * Time.deltaTime);
     }
 
     // A box of size around the object's position.
@@ -46,7 +44,6 @@ namespace UnityEngine
 
         public Collider2D collider { get; }
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics2D

@@ -59,9 +59,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new();
+        static readonly System.Random random = new();
 
-        public static void InitState(int seed) => random = new System.Random(seed);
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
         public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? random.Next(minInclusive, maxExclusive) : minInclusive;
     }

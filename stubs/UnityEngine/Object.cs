@@ -63,7 +63,6 @@ namespace UnityEngine
 
         internal override bool Dead => dead;
         public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)

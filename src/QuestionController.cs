@@ -146,8 +146,7 @@ public class QuestionController : MonoBehaviour {
 				timeLimit.text = "00 : 0" + timeToAnswer.ToString("f0");
 			}
 
-			// A timeout is treated as answering; myAnswer is then still the previous value,
-			// normally "default", so it counts as wrong.
+			// A timeout is treated as answering; myAnswer is then "default", so it counts as wrong.
 			if(timeToAnswer <= 0) {
 				hasAnswer = true;
 			}
@@ -200,6 +199,7 @@ public class QuestionController : MonoBehaviour {
 				// same one.
 				chanceToAnswer--;
 				session = false;
+				myAnswer = "default";
 
 				if(index < QuestionIndonesia.Count-1) {
 					index++;

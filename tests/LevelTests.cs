@@ -190,6 +190,12 @@ public class LevelTests : GameTest
         var look = Looks(Level("touch Player Star1\nwait 44.9\nlook\nwait 0.2\nlook"));
         Assert.DoesNotContain("WrongAnswer", look[0]);
         Assert.Contains("\nWrongAnswer\n", look[1]);
+        // The wrong letter pressed next is the following question's answer; it must not stand when time runs out.
+        Do("send QuestionController TryAgain");
+        Answer(false);
+        look = Looks(Do("send QuestionController Soal\nwait 45.1\nlook"));
+        Assert.DoesNotContain("Excellent", look[0]);
+        Assert.Contains("Coin text=\"0\"", look[0]);
     }
 
     [Fact]
